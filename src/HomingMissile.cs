@@ -118,7 +118,7 @@ public class HomingMissile : MonoBehaviour
                     {
                         // A dot of 0.6 is about 53 degrees off the nose. Only the missile's very
                         // first list entry skips this cone test.
-                        if (tempDot > 0.6f || tempDot < -0.6f || firstIteration)
+                        if (tempDot > 0.6f || firstIteration)
                         {
                             closestEnemyPosition = tempEnemy.transform.position;
                             prevDot = tempDot;

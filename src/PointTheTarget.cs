@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PointTheTarget : MonoBehaviour {
+
+	public static bool enableTouch;
+}
