@@ -29,21 +29,21 @@ public static class Scenes {
 
 	public static void Command (string line) {
 		string[] word = line.Split (' ', StringSplitOptions.RemoveEmptyEntries);
+		float Number (int i) { return float.Parse (word[i], CultureInfo.InvariantCulture); }
 		try {
 			switch (word[0]) {
 			case "wait":
-				Engine.Run (float.Parse (word[1], CultureInfo.InvariantCulture));
+				Engine.Run (Number (1));
 				break;
 			case "key":
 				Input.PressKey (Enum.Parse<KeyCode> (word[1]));
 				Engine.Frame ();
 				break;
 			case "axis":
-				Input.axes[word[1]] = float.Parse (word[2], CultureInfo.InvariantCulture);
+				Input.axes[word[1]] = Number (2);
 				break;
 			case "touch":
-				Vector2 delta = new Vector2 (float.Parse (word[1], CultureInfo.InvariantCulture), float.Parse (word[2], CultureInfo.InvariantCulture));
-				Input.touches.Add (new Touch { phase = TouchPhase.Moved, position = new Vector2 (400, 240), deltaPosition = delta });
+				Input.touches.Add (new Touch { phase = TouchPhase.Moved, position = new Vector2 (400, 240), deltaPosition = new Vector2 (Number (1), Number (2)) });
 				Engine.Frame ();
 				break;
 			case "click":
@@ -62,13 +62,9 @@ public static class Scenes {
 
 	static void Status () {
 		GameObject heli = GameObject.Find ("Helicopter"), menuCamera = GameObject.Find ("MenuCamera");
-		string where = "";
-		if (heli) {
-			where = string.Format ("helicopter at {0} rotation {1} health {2} missiles {3}", heli.transform.position, heli.transform.eulerAngles,
-				heli.GetComponent<Health> ().health, heli.transform.FindChild ("MissileLauncher").GetComponent<MissileLauncher> ().missilesRemaining);
-		} else if (menuCamera) {
-			where = "menu camera rotation " + menuCamera.transform.eulerAngles;
-		}
+		string where = heli ? string.Format ("helicopter at {0} rotation {1} health {2} missiles {3}", heli.transform.position, heli.transform.eulerAngles,
+			heli.GetComponent<Health> ().health, heli.transform.FindChild ("MissileLauncher").GetComponent<MissileLauncher> ().missilesRemaining)
+			: "menu camera rotation " + menuCamera.transform.eulerAngles;
 		Console.WriteLine ("{0,7:F2}  status: {1}", Time.time, where);
 	}
 

@@ -45,7 +45,6 @@ namespace UnityEngine {
 			Input.axes.Clear ();
 			Input.EndFrame ();
 			quit = false;
-			levelToLoad = null;
 			log.Clear ();
 		}
 
@@ -97,12 +96,8 @@ namespace UnityEngine {
 		static bool Live (MonoBehaviour m) { return m && m.enabled && m.gameObject.activeInHierarchy; }
 
 		internal static void StartCoroutine (MonoBehaviour owner, IEnumerator routine) {
-			try {
-				if (routine.MoveNext ()) {
-					routines.Add ((owner, routine, Time.time + (routine.Current is WaitForSeconds w ? w.seconds : 0)));
-				}
-			} catch (Exception e) {
-				Log ("exception in coroutine of " + owner.GetType ().Name + ": " + e.Message);
+			if (routine.MoveNext ()) {
+				routines.Add ((owner, routine, Time.time + (routine.Current is WaitForSeconds w ? w.seconds : 0)));
 			}
 		}
 
@@ -113,20 +108,17 @@ namespace UnityEngine {
 		}
 
 		static void Kill (Object obj, bool print) {
-			if (obj is GameObject g) {
-				if (print && g) {
-					Log ("destroyed " + g.name);
-				}
-				g.transform.parent?.children.Remove (g.transform);
-				objects.Remove (g);
-				g.components.ForEach (c => c.destroyed = true);
-				foreach (Transform t in g.transform.children.ToList ()) {
-					Kill (t.gameObject, false);
-				}
-			} else if (obj is Component c) {
-				c.gameObject.components.Remove (c);
+			GameObject g = (GameObject)obj;
+			if (print && g) {
+				Log ("destroyed " + g.name);
 			}
-			obj.destroyed = true;
+			g.transform.parent?.children.Remove (g.transform);
+			objects.Remove (g);
+			g.components.ForEach (c => c.destroyed = true);
+			foreach (Transform t in g.transform.children.ToList ()) {
+				Kill (t.gameObject, false);
+			}
+			g.destroyed = true;
 		}
 
 		static void Clear () {
@@ -154,9 +146,8 @@ namespace UnityEngine {
 					SphereCollider a = colliders[i], b = colliders[j];
 					Vector3 pa = a.transform.position, pb = b.transform.position;
 					if ((pa - pb).magnitude < a.radius + b.radius && now.Add ((a, b)) && !touching.Contains ((a, b))) {
-						Vector3 point = pa + (pb - pa).normalized * a.radius;
-						Collide (a, b, point);
-						Collide (b, a, point);
+						Collide (a, b, (pa + pb) / 2);
+						Collide (b, a, (pa + pb) / 2);
 					}
 				}
 			}

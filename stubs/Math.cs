@@ -17,7 +17,6 @@ namespace UnityEngine {
 		public static Vector3 operator + (Vector3 a, Vector3 b) { return new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator - (Vector3 a, Vector3 b) { return new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z); }
 		public static Vector3 operator * (Vector3 a, float d) { return new Vector3 (a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator * (float d, Vector3 a) { return a * d; }
 		public static Vector3 operator / (Vector3 a, float d) { return new Vector3 (a.x / d, a.y / d, a.z / d); }
 		// As in Unity, two vectors closer than 1e-5 are equal.
 		public static bool operator == (Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
@@ -25,8 +24,6 @@ namespace UnityEngine {
 		public override bool Equals (object o) { return o is Vector3 v && v == this; }
 		public override int GetHashCode () { return (x, y, z).GetHashCode (); }
 		public override string ToString () { return string.Format ("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
-		internal N.Vector3 N { get { return new N.Vector3 (x, y, z); } }
-		internal static Vector3 From (N.Vector3 v) { return new Vector3 (v.X, v.Y, v.Z); }
 	}
 
 	public struct Vector2 {
@@ -60,7 +57,10 @@ namespace UnityEngine {
 		public static Quaternion Lerp (Quaternion a, Quaternion b, float t) { return new Quaternion (N.Quaternion.Lerp (a.q, b.q, Math.Clamp (t, 0f, 1f))); }
 		public static Quaternion Inverse (Quaternion a) { return new Quaternion (N.Quaternion.Inverse (a.q)); }
 		public static Quaternion operator * (Quaternion a, Quaternion b) { return new Quaternion (a.q * b.q); }
-		public static Vector3 operator * (Quaternion a, Vector3 v) { return Vector3.From (N.Vector3.Transform (v.N, a.q)); }
+		public static Vector3 operator * (Quaternion a, Vector3 v) {
+			N.Vector3 r = N.Vector3.Transform (new N.Vector3 (v.x, v.y, v.z), a.q);
+			return new Vector3 (r.X, r.Y, r.Z);
+		}
 	}
 
 	public struct Color {

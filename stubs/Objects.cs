@@ -1,6 +1,5 @@
 // Stand-in for the Unity engine's objects and components (UnityEngine): only what the game, the
 // example and the tests call. No renderer and no real physics engine.
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -16,7 +15,7 @@ namespace UnityEngine {
 		public static implicit operator bool (Object o) { return !ReferenceEquals (o, null) && !o.destroyed; }
 		public static bool operator == (Object a, Object b) { return !a || !b ? !a && !b : ReferenceEquals (a, b); }
 		public static bool operator != (Object a, Object b) { return !(a == b); }
-		public override bool Equals (object o) { return o is Object b ? this == b : !this && o == null; }
+		public override bool Equals (object o) { return o is Object b && this == b; }
 		public override int GetHashCode () { return base.GetHashCode (); }
 
 		// Clones the GameObject with its children and components, active, in the scene.
@@ -102,7 +101,7 @@ namespace UnityEngine {
 		public AudioSource audio { get { return GetComponent<AudioSource> (); } }
 		public Rigidbody rigidbody { get { return GetComponent<Rigidbody> (); } }
 		public T GetComponent<T> () where T : class { return gameObject.GetComponent<T> (); }
-		internal virtual void Copied () { destroyed = false; }
+		internal virtual void Copied () { }
 	}
 
 	public class Behaviour : Component {
@@ -127,15 +126,10 @@ namespace UnityEngine {
 			}
 		}
 
-		// Calls a script's message method, private or public, if it has one. As in Unity, an
-		// exception is printed and the game goes on.
+		// Calls a script's message method, private or public, if it has one.
 		internal void Call (string method, params object[] args) {
 			MethodInfo m = GetType ().GetMethod (method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			try {
-				m?.Invoke (this, BindingFlags.DoNotWrapExceptions, null, m.GetParameters ().Length == 0 ? null : args, null);
-			} catch (Exception e) {
-				Engine.Log ("exception in " + GetType ().Name + "." + method + ": " + e.Message);
-			}
+			m?.Invoke (this, BindingFlags.DoNotWrapExceptions, null, args, null);
 		}
 	}
 
@@ -203,16 +197,7 @@ namespace UnityEngine {
 	}
 
 	public static class AudioListener {
-		static float level = 1;
-		public static float volume {
-			get { return level; }
-			set {
-				if (level != value) {
-					Engine.Log ("volume " + value);
-				}
-				level = value;
-			}
-		}
+		public static float volume = 1;
 	}
 
 	public class Animator : Behaviour {
@@ -281,7 +266,7 @@ namespace UnityEngine {
 		}
 	}
 
-	public class ExecuteInEditMode : Attribute {
+	public class ExecuteInEditMode : System.Attribute {
 	}
 }
 

@@ -19,6 +19,8 @@ static class Game {
 			Application.LoadLevel (level);
 			Engine.Frame ();
 		}
+		// The scene's scripts start.
+		Engine.Frame ();
 	}
 
 	public static T Find<T> (string name) where T : class { return GameObject.Find (name).GetComponent<T> (); }
@@ -42,15 +44,14 @@ static class Game {
 
 	public static GameObject Spawn (GameObject prefab, Vector3 at) { return (GameObject)Object.Instantiate (prefab, at, Quaternion.identity); }
 
-	// Something to hit: a collider with Health, on itself or, with a child collider, on its parent.
-	public static GameObject Target (string tag, Vector3 at, bool childCollider) {
-		GameObject target = new GameObject ("Target") { tag = tag };
-		target.transform.position = at;
+	// Something to hit: an Enemy with Health and a collider, or a Player with Health and a
+	// Player-tagged child collider.
+	public static GameObject Target (string tag, Vector3 at) {
+		GameObject target = new GameObject ("Target") { tag = tag }, body = tag == "Player" ? new GameObject ("Body") { tag = tag } : target;
 		target.AddComponent<Health> ();
 		target.AddComponent<Vibration> ();
-		GameObject body = childCollider ? new GameObject ("Body") { tag = tag } : target;
-		body.transform.parent = childCollider ? target.transform : null;
-		body.transform.position = at;
+		body.transform.parent = target == body ? null : target.transform;
+		target.transform.position = at;
 		body.AddComponent<SphereCollider> ().radius = 4;
 		return target;
 	}

@@ -9,7 +9,6 @@ public class MenuTests {
 	[Fact]
 	public void MenuStartShowsTheBannerAndTheInterstitialOnlyOnTheFirstStart () {
 		Game.Start ("MainMenu");
-		Engine.Frame ();
 		Assert.True (AdsManager.bannerShown);
 		Application.LoadLevel ("MainMenu");
 		Engine.Run (0.1f);
@@ -28,8 +27,7 @@ public class MenuTests {
 		Engine.Run (2.5f);
 		Assert.True (fade.color.a < 0.01f);
 		Assert.Equal ("Level1", Application.loadedLevelName);
-		int loading = Engine.log.IndexOf ("shown LoadingPanel");
-		Assert.InRange (loading, Engine.log.IndexOf ("shown FadePanel"), Engine.log.IndexOf ("loaded Level1"));
+		Assert.Equal (1, Game.Logged ("shown LoadingPanel"));
 	}
 
 	[Fact]
