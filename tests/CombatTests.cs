@@ -21,7 +21,7 @@ public class CombatTests {
 	[Fact]
 	public void MissileKeepsItsHeadingWhenNoTargetIsInItsCone () {
 		GameObject[] prefab = Game.Prefabs ();
-		Game.Target ("Enemy", new Vector3 (0, 0, -100));
+		Game.Target ("Enemy", new Vector3 (10, 0, -100));
 		Game.Target ("Enemy", new Vector3 (100, 0, 30));
 		GameObject missile = Game.Spawn (prefab[PlayerMissile], Vector3.zero);
 		Engine.Run (1);
@@ -135,9 +135,9 @@ public class CombatTests {
 		Assert.Equal (2, Game.Named ("MuzzleFlash"));
 	}
 
-	// Each unit fires strictly inside its range and is removed strictly inside 80, measured from
-	// where its script measures (the tank's turret stands 3 up; the artillery rises 10), or on
-	// touching an Enemy.
+	// Each unit fires strictly inside its range and is removed strictly inside 80, or on touching
+	// an Enemy, measured where its script measures (the tank fires from its turret, 3 up; the
+	// artillery rises 10).
 	[Theory]
 	[InlineData (Tent, 100)]
 	[InlineData (Tank, 120)]
@@ -148,7 +148,7 @@ public class CombatTests {
 		GameObject unit = Game.Spawn (prefab[kind], new Vector3 (0, kind == Artillery ? -10 : 0, 0));
 		float[] distance = { 320, 319.9f, low, low + 0.1f, 80, 79.9f };
 		for (int i = 0; i < distance.Length; i++) {
-			player.position = new Vector3 (-distance[i], kind == Tank ? 3 : 0, 0);
+			player.position = new Vector3 (-distance[i], kind == Tank && i < 4 ? 3 : 0, 0);
 			Engine.log.Clear ();
 			Engine.Run (5.1f);
 			Assert.Equal (i == 1 || i == 3 ? 1 : 0, Game.Logged (kind == Tank ? "spawned Shell" : "spawned EnemyMissile"));
@@ -170,12 +170,12 @@ public class CombatTests {
 		}
 		groundobject spawner = new GameObject ("Spawner").AddComponent<groundobject> ();
 		spawner.GroundObjects = new[] { Engine.Prefab (new GameObject ("Crate") { tag = "Crate" }) };
-		spawner.RateOfSpawning = 0.25f;
+		spawner.RateOfSpawning = 0.1f;
 		Engine.Run (7.9f);
 		Assert.Empty (GameObject.FindGameObjectsWithTag ("Crate"));
 		Engine.Run (10);
 		Vector3[] spawned = GameObject.FindGameObjectsWithTag ("Crate").Select (c => c.transform.position).ToArray ();
-		Assert.InRange (spawned.Length, 20, 41);
+		Assert.InRange (spawned.Length, 60, 101);
 		Assert.All (spawned, p => Assert.Contains (p, points));
 		Assert.All (spawned.Skip (1), (p, i) => Assert.NotEqual (spawned[i], p));
 	}
