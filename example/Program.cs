@@ -65,7 +65,7 @@ public static class Scenes {
 		string where = heli ? string.Format ("helicopter at {0} rotation {1} health {2} missiles {3}", heli.transform.position, heli.transform.eulerAngles,
 			heli.GetComponent<Health> ().health, heli.transform.FindChild ("MissileLauncher").GetComponent<MissileLauncher> ().missilesRemaining)
 			: "menu camera rotation " + menuCamera.transform.eulerAngles;
-		Console.WriteLine ("{0,7:F2}  status: {1}", Time.time, where);
+		Console.WriteLine ("{0,7:F2}  status: {1}, volume {2}", Time.time, where, AudioListener.volume);
 	}
 
 	static GameObject Make (string name, GameObject parent, Vector3 localPosition) {
