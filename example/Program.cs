@@ -180,6 +180,7 @@ public static class Scenes {
 		RocketLauncher rocketLauncher = rockets.AddComponent<RocketLauncher> ();
 		rocketLauncher.missile = enemyMissile;
 		rocketLauncher.fireFrequency = 4;
+		rocketLauncher.fireSound = new AudioClip ("rocket");
 
 		GameObject tank = Unit ("Tank");
 		tank.AddComponent<TankScript> ();

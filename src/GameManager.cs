@@ -117,7 +117,7 @@ public class GameManager : MonoBehaviour {
 				}
 								Time.timeScale = 1;
 								pauseMenu.SetActive (false);
-								target.SetActive(false);
+								target.SetActive(mButton.GetComponent<On_Click> ().enabled);
 								dashboard.SetActive (true);
 								HUD.SetActive (true);
 								pause.SetActive (true);

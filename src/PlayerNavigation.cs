@@ -70,21 +70,21 @@ public class PlayerNavigation : MonoBehaviour {
 		Vector3 currentRotation = transform.eulerAngles;
 		
 		
-		if (currentRotation.x>MaximumRotationX) 
+		if (Mathf.DeltaAngle(MaximumRotationX, currentRotation.x)>0) 
 		{
 			PointTheTarget.enableTouch = true;
 			currentRotation = new Vector3(MaximumRotationX, currentRotation.y,  currentRotation.z);
 		}
-		if (currentRotation.x<MinimumRotationX){
+		if (Mathf.DeltaAngle(MinimumRotationX, currentRotation.x)<0){
 			PointTheTarget.enableTouch = true;
 			currentRotation = new Vector3(MinimumRotationX, currentRotation.y,  currentRotation.z);
 		}
-		if (currentRotation.y>MaximumRotationY) 
+		if (Mathf.DeltaAngle(MaximumRotationY, currentRotation.y)>0) 
 		{
 			PointTheTarget.enableTouch = true;
 			currentRotation = new Vector3(currentRotation.x, MaximumRotationY,  currentRotation.z);
 		}
-		if (currentRotation.y<MinimumRotationY){
+		if (Mathf.DeltaAngle(MinimumRotationY, currentRotation.y)<0){
 			PointTheTarget.enableTouch = true;
 			currentRotation = new Vector3(currentRotation.x, MinimumRotationY,  currentRotation.z);
 		}

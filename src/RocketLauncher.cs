@@ -21,8 +21,8 @@ public class RocketLauncher : MonoBehaviour {
 	public void Launch(){
 		// The timer grows only while Launch is called, so calls must come every frame.
 		fireTimer += Time.deltaTime;
-		audio.PlayOneShot (fireSound);
 		if(missile != null && fireTimer >= fireFrequency){
+			audio.PlayOneShot (fireSound);
 			Instantiate(missile, transform.position, transform.rotation);
 			fireTimer = 0f;
 		}

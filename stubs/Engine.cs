@@ -175,7 +175,7 @@ namespace UnityEngine {
 
 	public enum KeyCode { Escape }
 
-	public enum TouchPhase { Began, Moved }
+	public enum TouchPhase { Moved }
 
 	public struct Touch {
 		public TouchPhase phase;

@@ -80,6 +80,8 @@ namespace UnityEngine {
 
 	public static class Mathf {
 		public static float Sin (float f) { return MathF.Sin (f); }
+		// The shortest signed turn from current to target, in -180..180.
+		public static float DeltaAngle (float current, float target) { return ((target - current) % 360 + 540) % 360 - 180; }
 	}
 
 	public static class Random {

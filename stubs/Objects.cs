@@ -216,11 +216,10 @@ namespace UnityEngine {
 
 	public enum ForceMode { Impulse }
 
-	// Moved by the frame loop at its velocity.
+	// Of mass 1, moved by the frame loop at its velocity.
 	public class Rigidbody : Component {
 		public Vector3 velocity;
-		public float mass = 1;
-		public void AddForce (Vector3 force, ForceMode mode) { velocity += force / mass; }
+		public void AddForce (Vector3 force, ForceMode mode) { velocity += force; }
 	}
 
 	public class Collider : Component {

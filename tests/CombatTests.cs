@@ -115,11 +115,13 @@ public class CombatTests {
 		Vector3 player = new Vector3 (0, 50, 0);
 		Game.Target ("Player", player);
 		GameObject tent = Game.Spawn (prefab[Tent], new Vector3 (200, 0, 0));
-		Engine.Run (8.1f);
 		Transform launcher = tent.transform.FindChild ("RocketLauncher");
+		launcher.GetComponent<RocketLauncher> ().fireSound = new AudioClip ("rocket");
+		Engine.Run (8.1f);
 		Assert.True (Game.Near (tent.transform.forward, new Vector3 (-1, 0, 0)));
 		Assert.True (Game.Near (launcher.forward, (player - launcher.position).normalized));
 		Assert.Equal (2, Game.Named ("EnemyMissile"));
+		Assert.Equal (2, Game.Logged ("sound rocket"));
 	}
 
 	[Fact]

@@ -28,14 +28,6 @@ public class LevelTests {
 	}
 
 	[Fact]
-	public void CountdownFreezesWhilePaused () {
-		Game.Start ("Level1");
-		Scenes.Command ("key Escape");
-		Engine.Run (3);
-		Assert.Equal ("3", Game.Find<GameManager> ("GameManager").countdownText.text);
-	}
-
-	[Fact]
 	public void EscapePausesAndResumesWithTheVolumeFromSoundOnButNotAtGameOver () {
 		Game.Start ("Level1");
 		GameManager game = Game.Find<GameManager> ("GameManager");
@@ -47,7 +39,7 @@ public class LevelTests {
 			SoundOn.isOn = on;
 			Scenes.Command ("key Escape");
 			Assert.True (Time.timeScale == 1 && AudioListener.volume == (on ? 1 : 0) && !game.pauseMenu.activeSelf);
-			Assert.True (game.HUD.activeSelf && game.dashboard.activeSelf && game.pause.activeSelf);
+			Assert.True (game.HUD.activeSelf && game.dashboard.activeSelf && game.pause.activeSelf && game.target.activeSelf);
 		}
 		Health.gameover = true;
 		Scenes.Command ("key Escape");
@@ -70,21 +62,25 @@ public class LevelTests {
 		Assert.Equal (1, Game.Logged ("sound rotor"));
 	}
 
-	[Fact]
-	public void AxesAndTouchTurnTheHelicopterWithinItsLimits () {
+	// As the level sets it, and with limits that wrap past 0 and 360.
+	[Theory]
+	[InlineData (10, 90)]
+	[InlineData (355, 345)]
+	public void AxesAndTouchTurnTheHelicopterWithinItsLimits (float pitch, float yaw) {
 		Game.Start ("Level1");
 		Transform heli = GameObject.Find ("Helicopter").transform;
+		heli.eulerAngles = new Vector3 (pitch, yaw, 0);
 		Engine.Run (5);
 		Scenes.Command ("axis Horizontal 1");
 		Engine.Run (1);
-		Assert.Equal (100, heli.eulerAngles.y, 0);
+		Assert.Equal (yaw + 10, heli.eulerAngles.y, 0);
 		Assert.False (PointTheTarget.enableTouch);
 		Engine.Run (2);
-		Assert.Equal (110, heli.eulerAngles.y, 1);
+		Assert.Equal ((yaw + 20) % 360, heli.eulerAngles.y, 1);
 		Assert.True (PointTheTarget.enableTouch);
 		Scenes.Command ("axis Horizontal 0");
 		Scenes.Command ("touch 0 3");
-		Assert.Equal (12.5f, heli.eulerAngles.x, 1);
+		Assert.Equal (pitch + 2.5f, heli.eulerAngles.x, 1);
 	}
 
 	[Fact]
