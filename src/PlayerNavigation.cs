@@ -14,9 +14,9 @@ public class PlayerNavigation : MonoBehaviour {
 	void Start () {
 		startingRotation = transform.eulerAngles;
 		
-		// Limits are set only when both starting angles lie strictly between 0 and 360. Otherwise
-		// all four limits stay 0.
-		if (startingRotation.x>0&&startingRotation.x<360&&startingRotation.y>0&&startingRotation.y<360){
+		// Limits are set only when both starting angles lie in 0..360. Otherwise all four limits
+		// stay 0.
+		if (startingRotation.x>=0&&startingRotation.x<360&&startingRotation.y>=0&&startingRotation.y<360){
 			MaximumRotationX = MaximumRotation + startingRotation.x;
 			MaximumRotationY = MaximumRotation2 + startingRotation.y;
 			MinimumRotationX = startingRotation.x - MaximumRotation;

@@ -66,6 +66,7 @@ public class LevelTests {
 	[Theory]
 	[InlineData (10, 90)]
 	[InlineData (355, 345)]
+	[InlineData (0, 0)]
 	public void AxesAndTouchTurnTheHelicopterWithinItsLimits (float pitch, float yaw) {
 		Game.Start ("Level1");
 		Transform heli = GameObject.Find ("Helicopter").transform;
