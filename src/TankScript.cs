@@ -6,7 +6,7 @@ public class TankScript : MonoBehaviour {
 	Vector3 direction;
 	public float speed;
 	Vector3 directionofTank;
-	Vector3 usedposition;
+	Vector3 toPlayer;
 	public GameObject explosion;
 	Transform turrentContainer;
 	public static bool isDestroyed;
@@ -19,9 +19,9 @@ public class TankScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		playerposition = GameObject.FindGameObjectWithTag("Player").transform.position; 
-		usedposition = playerposition - transform.position;
+		toPlayer = playerposition - transform.position;
 		// Removes the tank once the player comes within 80 units.
-		if(usedposition.magnitude<80)
+		if(toPlayer.magnitude<80)
 		{
 			Destroy(gameObject);
 		}

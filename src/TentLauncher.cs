@@ -4,7 +4,7 @@ public class TentLauncher : MonoBehaviour {
 
 	Vector3 playerposition;
 	Vector3 FiringDistance;
-	Vector3 usedposition;
+	Vector3 toPlayer;
 	bool playeroutofview;
 	public GameObject explosion;
 
@@ -31,17 +31,17 @@ public class TentLauncher : MonoBehaviour {
 
 				playerposition = GameObject.FindGameObjectWithTag("Player").transform.position;
 			// know distance of player
-				usedposition = playerposition - transform.position;
+				toPlayer = playerposition - transform.position;
 
 			// Fires only while the player is between 100 and 320 units away.
-			if(usedposition.magnitude < 320 && usedposition.magnitude > 100)
+			if(toPlayer.magnitude < 320 && toPlayer.magnitude > 100)
 						{
 			transform .FindChild("RocketLauncher").GetComponent<RocketLauncher>().Launch();	
 						}
 
 
 		// Inside 80 units the tent is removed instead.
-		if(usedposition.magnitude < 80)
+		if(toPlayer.magnitude < 80)
 		{
 				Destroy(gameObject);
 		}

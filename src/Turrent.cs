@@ -4,7 +4,7 @@ public class Turrent : MonoBehaviour {
 
 	Vector3 playerPos;
 	Vector3 originalrotation;
-	Vector3 usedposition;
+	Vector3 toPlayer;
 	// Use this for initialization
 	void Start () {
 		originalrotation = transform.localEulerAngles;
@@ -16,12 +16,12 @@ public class Turrent : MonoBehaviour {
 		playerPos= GameObject.FindGameObjectWithTag("Player").transform.position;
 		transform.LookAt(playerPos);
 
-		usedposition = playerPos- transform.position;
+		toPlayer = playerPos- transform.position;
 
 
 		 // Fires only while the player is between 120 and 320 units away; TankFire.Launch spaces
 		 // the shots.
-		 if(usedposition.magnitude < 320 && usedposition.magnitude > 120)
+		 if(toPlayer.magnitude < 320 && toPlayer.magnitude > 120)
 			{
 
 
