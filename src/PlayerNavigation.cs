@@ -25,10 +25,10 @@ public class PlayerNavigation : MonoBehaviour {
 			// Limits wrap into 0..360 to match eulerAngles. Example: start yaw 350 with
 			// MaximumRotation2 20 gives a maximum of 10 and a minimum of 330.
 			if (MaximumRotationX>360f){
-				MaximumRotationX = 0+MaximumRotationX-360;
+				MaximumRotationX = MaximumRotationX-360;
 			}
 			if (MaximumRotationY>360f){
-				MaximumRotationY = 0+MaximumRotationY-360;
+				MaximumRotationY = MaximumRotationY-360;
 			}
 			if (MinimumRotationX<0){
 				MinimumRotationX = 360+MinimumRotationX;
